@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PlayAnim : MonoBehaviour {
+    Animator anim;
+    [SerializeField]
+    private float startDelay;
+    [SerializeField]
+    private bool autoStart;
+    [SerializeField]
+    private string animName;
+    Button button;
+    private void Awake() {
+        anim = GetComponent<Animator>();
+        button = GetComponent<Button>();
+        anim.Play("Hide");
+        if(button != null) {
+            button.interactable = false;
+        }
+        if(autoStart) {
+            Invoke("PlayAnimation", startDelay);
+            Invoke("BubbleEnd", startDelay + 1f);
+        }
+    }
+    private void PlayAnimation() {
+        anim.Play(animName);
+        if (button != null) {
+            button.interactable = true;
+        }
+    }
+    private void BubbleEnd() {
+        if (button != null) {
+            button.interactable = true;
+        }
+    }
+
+}
