@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SocialPlatforms;
-using cdi.ad;
+using garlavio.ad;
 
 public class GameController : MonoBehaviour
 {
@@ -83,7 +83,7 @@ public class GameController : MonoBehaviour
     }
     public void StopGame()
     {
-        cdi.ad.AdsMaster.HideBanner();
+        garlavio.ad.AdsMaster.HideBanner();
         currentState = GameState.Starting;
         Time.timeScale = 1;
         pausePanel.SetActive(false);

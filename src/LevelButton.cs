@@ -9,6 +9,6 @@ public class LevelButton : MonoBehaviour {
         button.onClick.AddListener(OnClick);
     }
     private void OnClick() {
-        
+        SceneManager.LoadScene("GameLevel");
     }
 }
