@@ -10,6 +10,7 @@ public static class Program
 {
     public static void Main(string[] args)
     {
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Scenes.Register();
         Engine.Load(args.Length > 0 ? args[0] : "Preloader");
         Engine.Run(0.02f);

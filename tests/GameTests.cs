@@ -253,6 +253,7 @@ public class GameTests
         Start("MainMenu_2");
         Do("wait 3", "click Play", "wait 2", "collide Weapon1 Bot1.head");
         CharacterWeapons bot = Get<CharacterWeapons>("Bot1");
+        bot.target = null;
         Do("wait 0.1");
         CharacterParams target = bot.targetParams;
         target.isDeath = true;
