@@ -74,7 +74,7 @@ public class CharacterWeapons : MonoBehaviour
                         charParts.spineUpper.AddForce((-dir * 255));
                     }
                 }
-                else
+                else if (target != null)
                 {
 
                     Vector3 dir = -(charParts.rightHandUpper.transform.position - target.transform.position).normalized;
@@ -128,18 +128,22 @@ public class CharacterWeapons : MonoBehaviour
         {
             if (usedWeapon)
             {
+                if (FindClosest(players) == null)
+                {
+                    return;
+                }
                 target = FindClosest(players).transform;
                 targetParams = target.GetComponent<CharacterParams>();
                 target = target.GetComponent<CharacterParts>().head.transform;
             }
             else
             {
-                if (UnityEngine.Random.Range(0, 10) >= 5)
+                if (UnityEngine.Random.Range(0, 10) >= 5 && FindClosest(unusedWeapons) != null)
                 {
                     target = FindClosest(unusedWeapons).transform;
                     findWeapon = true;
                 }
-                else
+                else if (FindClosest(players) != null)
                 {
                     target = FindClosest(players).transform;
                     targetParams = target.GetComponent<CharacterParams>();

@@ -55,7 +55,9 @@ public class MainMenu : MonoBehaviour
         nextPanel.SetActive(true);
         nextPanel.GetComponent<Animator>().Play("Show");
         yield return new WaitForSeconds(1f);
-        currentActivedPanel.SetActive(false);
+        if (currentActivedPanel != nextPanel) {
+            currentActivedPanel.SetActive(false);
+        }
         currentActivedPanel = nextPanel;
         allowChangePanel = true;
     }

@@ -25,6 +25,7 @@ public class GameTests
         Engine.quit = false;
         AdsMaster.rewardWatched = false;
         Console.SetOut(output);
+        Console.SetError(output);
         Scenes.Register();
         Engine.Load(scene);
         Engine.Run(0.02f);
@@ -267,6 +268,7 @@ public class GameTests
     {
         Start("MainMenu_2");
         Do("wait 3", "click Play", "wait 2", "collide Weapon1 Player.rightHandLower", "collide Weapon1 Bot1.head");
+        Get<CharacterWeapons>("Player").useAimJoystick = true;
         Assert.Equal(GameObject.Find("Player.rightHand").transform, GameObject.Find("Weapon1").transform.parent);
         Assert.Equal(50, Get<CharacterParams>("Bot1").health);
         Assert.False(Get<CharacterWeapons>("Bot1").usedWeapon);
@@ -276,6 +278,24 @@ public class GameTests
         Do("collide Weapon1 Bot2.head", "collide Weapon1 Bot2.head", "collide Weapon1 Bot3.head", "collide Weapon1 Bot3.head", "wait 3");
         Assert.Equal("4", TextOf("Score"));
         Assert.Equal(3, PlayerPrefs.GetInt("Kills"));
+        Assert.DoesNotContain("NullReferenceException", output.ToString());
+    }
+
+    [Theory]
+    [InlineData("Bot1")]
+    [InlineData("Bot3")]
+    public void A_last_bot_with_or_without_a_weapon_finds_no_target_and_throws_nothing(string survivor)
+    {
+        Start("MainMenu_2");
+        Do("wait 3", "click Play", "wait 2", "collide Weapon1 Player.rightHandLower", "collide Weapon2 Bot1.rightHandLower");
+        foreach (string bot in new[] { "Bot1", "Bot2", "Bot3" }.Where(bot => bot != survivor))
+        {
+            Do("collide Weapon1 " + bot + ".head", "collide Weapon1 " + bot + ".head");
+        }
+        Do("collide Weapon2 Player.head", "collide Weapon2 Player.head");
+        Get<CharacterWeapons>(survivor).target = null;
+        Do("wait 1");
+        Assert.DoesNotContain("NullReferenceException", output.ToString());
     }
 
     [Fact]
@@ -287,7 +307,9 @@ public class GameTests
         Do("type Nickname Hero", "click Exit", "click Settings", "wait 1.1");
         Assert.True(Active("ExitPanel") && !Active("MainPanel"));
         Assert.Equal("Hide", Get<Animator>("MainPanel").state);
-        Do("click No", "wait 1.1", "click Garderobe", "wait 1.1");
+        Do("click No", "wait 1.1", "click Settings", "wait 1.1");
+        Assert.True(Active("MainPanel"));
+        Do("click Garderobe", "wait 1.1");
         Assert.Equal(1, Get<CanvasGroup>("GarderobePanel").alpha);
         Do("click CloseGarderobe", "wait 1.1", "click Arena");
         Assert.Equal(0, Get<CanvasGroup>("GarderobePanel").alpha);
