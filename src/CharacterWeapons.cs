@@ -124,28 +124,30 @@ public class CharacterWeapons : MonoBehaviour
         }
         players.RemoveAll(x => x.GetComponent<CharacterParams>().isDeath == true);
 
+        GameObject closestPlayer = FindClosest(players);
         if (charControll.isAI)
         {
             if (usedWeapon)
             {
-                if (FindClosest(players) == null)
+                if (closestPlayer == null)
                 {
                     return;
                 }
-                target = FindClosest(players).transform;
+                target = closestPlayer.transform;
                 targetParams = target.GetComponent<CharacterParams>();
                 target = target.GetComponent<CharacterParts>().head.transform;
             }
             else
             {
-                if (UnityEngine.Random.Range(0, 10) >= 5 && FindClosest(unusedWeapons) != null)
+                GameObject closestWeapon = FindClosest(unusedWeapons);
+                if (UnityEngine.Random.Range(0, 10) >= 5 && closestWeapon != null)
                 {
-                    target = FindClosest(unusedWeapons).transform;
+                    target = closestWeapon.transform;
                     findWeapon = true;
                 }
-                else if (FindClosest(players) != null)
+                else if (closestPlayer != null)
                 {
-                    target = FindClosest(players).transform;
+                    target = closestPlayer.transform;
                     targetParams = target.GetComponent<CharacterParams>();
                     target = target.GetComponent<CharacterParts>().head.transform;
                 }
@@ -155,7 +157,7 @@ public class CharacterWeapons : MonoBehaviour
         {
             try
             {
-                target = FindClosest(players).transform;
+                target = closestPlayer.transform;
                 targetParams = target.GetComponent<CharacterParams>();
                 target = target.GetComponent<CharacterParts>().head.transform;
 
