@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -8,8 +7,6 @@ public class JumpButton : EventTrigger
     CharacterController characterController;
 	// Use this for initialization
 	void Start () {
-        List<GameObject> characters = new List<GameObject>();
-        characters.AddRange(GameObject.FindGameObjectsWithTag("Player"));
         GameObject player = GameController.instance.player;
         characterController = player.GetComponent<CharacterController>();
     }
