@@ -44,10 +44,10 @@ public class GameEndUI : MonoBehaviour {
 
         float _gameTime = GameController.instance.gameTime;
         gameTime.text = string.Format("{0}:{1:00}", (int)_gameTime / 60, (int)_gameTime % 60);
-        Nickname _winName = GameController.instance.lastAlived.GetComponent<Nickname>();
-        whoWin.text = _winName.nickName;
+        Nickname _winner = GameController.instance.lastAlived.GetComponent<Nickname>();
+        whoWin.text = _winner.nickName;
 
-        int _score = (_winName.kills + 1);
+        int _score = (_winner.kills + 1);
 
         score.text = _score + "";
 
@@ -78,8 +78,8 @@ public class GameEndUI : MonoBehaviour {
                 xxButton.gameObject.SetActive(false);
                 xxxButton.gameObject.SetActive(false);
                 xxxxButton.gameObject.SetActive(false);
-                Nickname _winName = GameController.instance.lastAlived.GetComponent<Nickname>();
-                int _score = (_winName.kills + 1);
+                Nickname _winner = GameController.instance.lastAlived.GetComponent<Nickname>();
+                int _score = (_winner.kills + 1);
                 PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") - _score);
                 int x = 2 * (PlayerPrefs.GetInt("MutlMoney") + 1);
                 _score *= x;
