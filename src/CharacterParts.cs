@@ -82,20 +82,20 @@ public class CharacterParts : MonoBehaviour
     }
     public Vector3[] GetTransforms()
     {
-        Vector3[] test = new Vector3[11];
-        test[0] = new Vector3(spineUpper.position.x, spineUpper.position.y, spineUpper.rotation);
-        test[1] = new Vector3(spineLower.position.x, spineLower.position.y, spineLower.rotation);
-        test[2] = new Vector3(head.position.x, head.position.y, head.rotation);
-        test[3] = new Vector3(leftHandUpper.position.x, leftHandUpper.position.y, leftHandUpper.rotation);
-        test[4] = new Vector3(leftHandLower.position.x, leftHandLower.position.y, leftHandLower.rotation);
-        test[5] = new Vector3(rightHandUpper.position.x, rightHandUpper.position.y, rightHandUpper.rotation);
-        test[6] = new Vector3(rightHandLower.position.x, rightHandLower.position.y, rightHandLower.rotation);
-        test[7] = new Vector3(leftLegUpper.position.x, leftLegUpper.position.y, leftLegUpper.rotation);
-        test[8] = new Vector3(leftLegLower.position.x, leftLegLower.position.y, leftLegLower.rotation);
-        test[9] = new Vector3(rightLegUpper.position.x, rightLegUpper.position.y, rightLegUpper.rotation);
-        test[10] = new Vector3(rightLegLower.position.x, rightLegLower.position.y, rightLegLower.rotation);
+        Vector3[] partsData = new Vector3[11];
+        partsData[0] = new Vector3(spineUpper.position.x, spineUpper.position.y, spineUpper.rotation);
+        partsData[1] = new Vector3(spineLower.position.x, spineLower.position.y, spineLower.rotation);
+        partsData[2] = new Vector3(head.position.x, head.position.y, head.rotation);
+        partsData[3] = new Vector3(leftHandUpper.position.x, leftHandUpper.position.y, leftHandUpper.rotation);
+        partsData[4] = new Vector3(leftHandLower.position.x, leftHandLower.position.y, leftHandLower.rotation);
+        partsData[5] = new Vector3(rightHandUpper.position.x, rightHandUpper.position.y, rightHandUpper.rotation);
+        partsData[6] = new Vector3(rightHandLower.position.x, rightHandLower.position.y, rightHandLower.rotation);
+        partsData[7] = new Vector3(leftLegUpper.position.x, leftLegUpper.position.y, leftLegUpper.rotation);
+        partsData[8] = new Vector3(leftLegLower.position.x, leftLegLower.position.y, leftLegLower.rotation);
+        partsData[9] = new Vector3(rightLegUpper.position.x, rightLegUpper.position.y, rightLegUpper.rotation);
+        partsData[10] = new Vector3(rightLegLower.position.x, rightLegLower.position.y, rightLegLower.rotation);
 
-        return test;
+        return partsData;
     }
 
     public void Reset()
